@@ -127,7 +127,7 @@ public class GameController : MonoBehaviour
             Panels[0].SetActive(false);
             AdsTest._ShowAdmobIntertitial();
             Invoke("Complete", 2f);
-            Invoke("EndLevel", 0f);
+            LevelManager1._inst.Invoke("EndLevel", 0f);
         }
         // This is true unless both flags are set, so the countdown keeps running after completion.
         if (!comptri || !failtri)
@@ -628,15 +628,14 @@ public class GameController : MonoBehaviour
 
     public void DrivingControls()
     {
-        // The toggle depends on the sprite's asset name, so renaming the image asset breaks it.
-        // overrideSprite does not change sprite, so the name stays the same after a switch.
-        if (Controlexaswitchbtn.GetComponent<Image>().sprite.name == "Driving control .png1")
+        // The toggle depends on the shown sprite's asset name, so renaming the image asset breaks it.
+        if (Controlexaswitchbtn.GetComponent<Image>().overrideSprite.name == "Driving control .png1")
         {
             Controlexaswitchbtn.GetComponent<Image>().overrideSprite = Controlexaswitchimg[1];
             Previouscontrols.SetActive(true);
             Controlexaswitch.SetActive(false);
         }
-        else if (Controlexaswitchbtn.GetComponent<Image>().sprite.name == "Driving control .png")
+        else if (Controlexaswitchbtn.GetComponent<Image>().overrideSprite.name == "Driving control .png")
         {
 
             if (Controls[0].activeInHierarchy == true)

@@ -60,9 +60,7 @@ public class LevelManager1 : MonoBehaviour {
         }
 		else if (PlayerPrefs.GetInt("Vehicle2") == 2)
 		{
-			// For Vehicle2 this shows child 0, the same child as the Vehicle0 branch, not a third
-			// child.
-			LevelTrucks[0].transform.GetChild(0).gameObject.SetActive(true);
+			LevelTrucks[0].transform.GetChild(2).gameObject.SetActive(true);
 			}
 			
         print("truck open");
@@ -121,7 +119,7 @@ public class LevelManager1 : MonoBehaviour {
                 }
                 else if (PlayerPrefs.GetInt("Vehicle2") == 2)
                 {
-                    LevelTrucks[0].transform.GetChild(0).gameObject.SetActive(false);
+                    LevelTrucks[0].transform.GetChild(2).gameObject.SetActive(false);
                 }
                 print("truck[0] doing false");
                 GameController._instance.Controls[3].SetActive(false);
@@ -513,12 +511,10 @@ public class LevelManager1 : MonoBehaviour {
 		else if (PlayerPrefs.GetInt("Vehicle2") == 2)
 		{
 			Waterfall[2].transform.GetChild(0).gameObject.GetComponent<ParticleAnimator>().sizeGrow = 0.9f;
-			// For vehicle 2, the emitter values are set on Waterfall[2] itself, while sizeGrow is
-			// set on its child 0. The other vehicles set everything on child 0.
-			Waterfall[2].GetComponent<EllipsoidParticleEmitter>().minEmission = 200;
-			Waterfall[2].GetComponent<EllipsoidParticleEmitter>().maxEmission = 250;
-			Waterfall[2].GetComponent<EllipsoidParticleEmitter>().minSize = 0.2f;
-			Waterfall[2].GetComponent<EllipsoidParticleEmitter>().maxSize = 0.7f;
+			Waterfall[2].transform.GetChild(0).gameObject.GetComponent<EllipsoidParticleEmitter>().minEmission = 200;
+			Waterfall[2].transform.GetChild(0).gameObject.GetComponent<EllipsoidParticleEmitter>().maxEmission = 250;
+			Waterfall[2].transform.GetChild(0).gameObject.GetComponent<EllipsoidParticleEmitter>().minSize = 0.2f;
+			Waterfall[2].transform.GetChild(0).gameObject.GetComponent<EllipsoidParticleEmitter>().maxSize = 0.7f;
 
 		}
 

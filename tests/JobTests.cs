@@ -1,4 +1,5 @@
 using System.Linq;
+using UnityEngine.UI;
 using UnityEngine;
 using Xunit;
 
@@ -71,5 +72,89 @@ public class JobTests : Play
         Assert.False(On(Game.Panels[2]));
         Run("wait 2");
         AssertLevelOver(2);
+    }
+}
+
+public class MendedJobTests : Play
+{
+    [Fact]
+    public void J5_reaching_the_fire_with_vehicle_2()
+    {
+        Playing(0, 2);
+        GameObject model = Level.LevelTrucks[0].transform.GetChild(2).gameObject;
+        Assert.True(On(model) && !On(Level.LevelTrucks[0].transform.GetChild(0).gameObject));
+        Run("set Truckreached true", "wait 1");
+        Assert.True(On(Level.Loading.gameObject));
+        Assert.InRange(Level.Loading.fillAmount, 0.19f, 0.21f);
+        Run("wait 3.4");
+        Assert.True(On(model));
+        Run("wait 0.2");
+        Assert.False(On(Level.Loading.gameObject) || On(Level.Reachpos[0]) || On(model));
+        Assert.False(On(Game.Controls[3]) || On(Game.RCCCamera) || On(Level.LevelTrucks[8]));
+        Assert.True(On(Level.LevelTrucks[5]) && On(Level.fireCamera) && On(Level.WaterButton));
+        Assert.Equal(0.2f, Level.Loading.fillAmount);
+    }
+
+    [Fact]
+    public void J7_fire_stages_with_vehicle_2()
+    {
+        Playing(0, 2);
+        EllipsoidParticleEmitter fire = Level.fire.GetComponent<EllipsoidParticleEmitter>();
+        GameObject spray = Level.Waterfall[2].transform.GetChild(0).gameObject;
+        Run("click f1");
+        Assert.Equal((80f, 150f), (fire.minEmission, fire.maxEmission));
+        Run("click f2");
+        Assert.Equal((1.4f, 1.5f, -0.30f), (fire.minSize, fire.maxSize, Level.fire.GetComponent<ParticleAnimator>().sizeGrow));
+        AssertSpray(spray, 0.9f, 200, 250, 0.2f, 0.7f);
+        Run("click f3");
+        Assert.Equal((1f, 1f, -0.64f), (fire.minSize, fire.maxSize, Level.fire.GetComponent<ParticleAnimator>().sizeGrow));
+        AssertSpray(spray, 0.1f, 150, 200, 0.1f, 0.5f);
+    }
+
+    static void AssertSpray(GameObject spray, float sizeGrow, float minEmission, float maxEmission, float minSize, float maxSize)
+    {
+        EllipsoidParticleEmitter emitter = spray.GetComponent<EllipsoidParticleEmitter>();
+        Assert.Equal(sizeGrow, spray.GetComponent<ParticleAnimator>().sizeGrow);
+        Assert.Equal((minEmission, maxEmission, minSize, maxSize), (emitter.minEmission, emitter.maxEmission, emitter.minSize, emitter.maxSize));
+    }
+
+    [Fact]
+    public void J8_level_complete_through_the_camera_swap()
+    {
+        Run("pref Levelunlocked 1");
+        Playing(1);
+        Run("set Truckreached true", "wait 5", "set Exareached true", "wait 3.6");
+        Assert.True(Level.cameraNew.GetComponent<Animator>().enabled && Level.cameraNew.GetComponent<Camera>().enabled);
+        Assert.False(Level.cameraOld.GetComponent<Camera>().enabled || On(Level.EndCamera));
+        Run("wait 7");
+        Assert.True(On(Level.EndCamera));
+        Assert.False(On(Game.Panels[1]));
+        Run("wait 2");
+        AssertLevelOver(1);
+        int reward = int.Parse(Game.Cashtext[0].text);
+        Assert.InRange(reward, 200, 598);
+        Assert.Equal(reward, PlayerPrefs.GetInt("coins"));
+        Assert.Equal("" + reward, Game.Cashtext[1].text);
+        Assert.Equal(2, PlayerPrefs.GetInt("Levelunlocked"));
+    }
+
+    [Fact]
+    public void J13_control_switches()
+    {
+        Playing(0);
+        Run("click joystickOn");
+        Assert.True(!On(Game.Controls[0]) && On(Game.Controls[1]));
+        Run("click joystickOff");
+        Assert.False(On(Game.Controls[0]));
+        Game.Controls[1].SetActive(false);
+        Run("click cutternButton");
+        Assert.True(On(Game.Controls[1]) && On(Game.Progressbarpanel));
+        Image button = Game.Controlexaswitchbtn.GetComponent<Image>();
+        Run("click DrivingControls");
+        Assert.False(On(Game.Controls[3]) || On(Game.Controlexaswitch));
+        Assert.Same(Game.Controlexaswitchimg[0], button.overrideSprite);
+        Run("click DrivingControls");
+        Assert.True(On(Game.Controls[3]));
+        Assert.Same(Game.Controlexaswitchimg[1], button.overrideSprite);
     }
 }
