@@ -536,8 +536,7 @@ public class GameController : MonoBehaviour
         Progressbarpanel.SetActive(false);
         Time.timeScale = 0;
 
-        // Unlike Help, inactive controls do not clear their slot here, so entries saved earlier
-        // stay in place.
+        // As in Help, an inactive control clears its slot, so Resume leaves it hidden.
         for (int i = 0; i <= Controls.Length - 1; i++)
         {
 
@@ -548,7 +547,7 @@ public class GameController : MonoBehaviour
             }
             else
             {
-
+                Loadedpanels[i] = null;
             }
         }
 

@@ -31,6 +31,23 @@ public abstract class Play
         }
     }
 
+    // What the start writes to standard output for these commands.
+    protected string Output(params string[] lines)
+    {
+        TextWriter screen = Console.Out;
+        StringWriter written = new StringWriter();
+        Console.SetOut(written);
+        try
+        {
+            Run(lines);
+        }
+        finally
+        {
+            Console.SetOut(screen);
+        }
+        return written.ToString();
+    }
+
     protected void Wait(float seconds)
     {
         Run("wait " + seconds.ToString(CultureInfo.InvariantCulture));
