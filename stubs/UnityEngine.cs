@@ -46,7 +46,11 @@ namespace UnityEngine
             T found = GetComponent<T>();
             foreach (Transform child in transform)
             {
-                found = found ?? child.GetComponentInChildren<T>();
+                if (found != null)
+                {
+                    return found;
+                }
+                found = child.GetComponentInChildren<T>();
             }
             return found;
         }
