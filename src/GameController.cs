@@ -120,10 +120,10 @@ public class GameController : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // comptri is cleared only inside Complete, which runs 2 seconds later. Until then this
-        // block runs every frame, showing the ad and queueing another Complete each frame.
+        // Cleared immediately, as failtri is below, so the ad and Complete are scheduled once.
         if (comptri == true)
         {
+            comptri = false;
             Panels[0].SetActive(false);
             AdsTest._ShowAdmobIntertitial();
             Invoke("Complete", 2f);
@@ -139,11 +139,12 @@ public class GameController : MonoBehaviour
                 timecounter -= Time.deltaTime;
                 // The cast truncates the value, so 9.8 seconds shows as 9.
                 TimeTxt.text = "" + (int)timecounter;
-                // Fails once the counter drops below 1, so the display reaches 1 and then stops,
-                // never showing 0.
+                // Fails once the counter drops below 1, which the display shows as 0, and stops
+                // the countdown so the fail is scheduled once.
                 if (timecounter < 1)
                 {
                     failtri = true;
+                    timestart = false;
                 }
 
             }
@@ -365,10 +366,12 @@ public class GameController : MonoBehaviour
 
         if (Loading.activeInHierarchy)
         {
-            // Slots Controls.Length + 1 and + 3 are set only when that overlay is visible and are
-            // never cleared, so an old entry can be reactivated later.
             Loadedpanels[Controls.Length + 1] = Loading;
             Loading.SetActive(false);
+        }
+        else
+        {
+            Loadedpanels[Controls.Length + 1] = null;
         }
 
 
@@ -383,6 +386,10 @@ public class GameController : MonoBehaviour
 
             print("progress bar---");
             Progressbarpanel.SetActive(false);
+        }
+        else
+        {
+            Loadedpanels[Controls.Length + 3] = null;
         }
 
 
@@ -407,7 +414,7 @@ public class GameController : MonoBehaviour
         Time.timeScale = 1;
         Map.SetActive(true);
 
-        // Re-activates every non-null slot, including any left from an earlier Help or Pause.
+        // Re-activates every non-null slot.
         for (int i = 0; i <= Loadedpanels.Length - 1; i++)
         {
             if (Loadedpanels[i] != null)
@@ -562,6 +569,10 @@ public class GameController : MonoBehaviour
         {
             Loading.SetActive(false);
         }
+        else
+        {
+            Loadedpanels[Controls.Length + 1] = null;
+        }
 
 
         if (Map.activeInHierarchy)
@@ -572,6 +583,10 @@ public class GameController : MonoBehaviour
         if (Progressbarpanel.activeInHierarchy)
         {
             Progressbarpanel.SetActive(false);
+        }
+        else
+        {
+            Loadedpanels[Controls.Length + 3] = null;
         }
     }
     public void Resume()

@@ -149,10 +149,10 @@ public class LevelManager1 : MonoBehaviour {
                 print("Done");
             }
         }
-        else if (!(Truckreached))
+        else if (!(Truckreached) && !Exareached)
         {
-            // Only clears the bar while the truck has not arrived. While the truck has arrived but
-            // Controls[3] is hidden, the bar keeps its value.
+            // Only clears the bar while neither the truck nor the Exa has arrived. While the truck
+            // has arrived but Controls[3] is hidden, the bar keeps its value.
             Loading.fillAmount = 0;
         }
 
@@ -167,11 +167,10 @@ public class LevelManager1 : MonoBehaviour {
                 Loading.gameObject.SetActive(true);
             }
             Loading.fillAmount += Time.deltaTime * 0.2f;
-            // Nothing here resets Exareached or the fill. Once the bar passes 0.9, this block runs
-            // again every frame and schedules another complete() call each time; each call sets
-            // the same flag.
+            // Exareached is cleared once the bar passes 0.9, so complete() is scheduled once.
             if (Loading.fillAmount >= .9)
             {
+                Exareached = false;
                 Loading.gameObject.SetActive(false);
                 // The camera swap plays cameraNew's animation. complete() then runs 7 seconds
                 // later in scaled time, so it is delayed if timeScale is 0.

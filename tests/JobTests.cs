@@ -118,12 +118,19 @@ public class MendedJobTests : Play
         Assert.Equal((minEmission, maxEmission, minSize, maxSize), (emitter.minEmission, emitter.maxEmission, emitter.minSize, emitter.maxSize));
     }
 
-    [Fact]
-    public void J8_level_complete_through_the_camera_swap()
+    [Theory]
+    [InlineData(true, 3.6f)]
+    [InlineData(false, 4.6f)]
+    public void J8_level_complete_through_the_camera_swap(bool truckReached, float fill)
     {
         Run("pref Levelunlocked 1");
         Playing(1);
-        Run("set Truckreached true", "wait 5", "set Exareached true", "wait 3.6");
+        if (truckReached)
+        {
+            Run("set Truckreached true", "wait 5");
+        }
+        Run("set Exareached true");
+        Wait(fill);
         Assert.True(Level.cameraNew.GetComponent<Animator>().enabled && Level.cameraNew.GetComponent<Camera>().enabled);
         Assert.False(Level.cameraOld.GetComponent<Camera>().enabled || On(Level.EndCamera));
         Run("wait 7");

@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -92,7 +93,7 @@ public abstract class Play
     protected void AssertLevelOver(int panel)
     {
         Assert.True(On(Game.Panels[panel]));
-        Assert.Contains("interstitial ad", log.ToString());
+        Assert.Single(Regex.Matches(log.ToString(), "interstitial ad"));
         Assert.False(On(Game.Panels[0]) || On(Game.Map) || On(Game.Loading) || On(Game.Progressbarpanel) || On(Game.trafficSound));
         Assert.False(On(Game.Controls[0]) || On(Game.Controls[1]) || On(Game.Controls[2]) || On(Game.Controls[3]));
         Assert.Equal(0, Time.timeScale);

@@ -37,12 +37,12 @@ public class RuleTests : Play
         Playing(0);
         Run("click Help", "click Helpcontinue");
         Assert.True(On(Game.Controls[3]));
-        Run("set Truckreached true", "wait 5", "click WaterAbc", "click Pause");
+        Run("set Truckreached true", "wait 1", "click Help", "click Helpcontinue", "wait 4", "click WaterAbc", "click Pause");
         Assert.False(On(Game.Controls[4]));
         Run("click Resume");
-        Assert.True(On(Game.Controls[4]) && !On(Game.Controls[3]));
-        Run("click Help", "click Helpcontinue");
-        Assert.True(On(Game.Controls[4]) && !On(Game.Controls[3]));
+        Assert.True(On(Game.Controls[4]) && !On(Game.Controls[3]) && !On(Game.Loading));
+        Run("set Exareached true", "wait 1", "click Help", "click Helpcontinue", "wait 4", "click Help", "click Helpcontinue");
+        Assert.True(On(Game.Controls[4]) && !On(Game.Controls[3]) && !On(Game.Loading));
     }
 
     [Fact]
