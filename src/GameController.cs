@@ -443,11 +443,10 @@ public class GameController : MonoBehaviour
         Time.timeScale = 0;
         Panels[1].SetActive(true);
         Panels[0].SetActive(false);
-        int a = Random.Range(100, 300) * (PlayerPrefs.GetInt("LevelSelected", 0) + 1);
-        PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + a);
-        int b = PlayerPrefs.GetInt("coins");
-        Cashtext[0].text = a.ToString();
-        Cashtext[1].text = b.ToString();
+        int reward = Random.Range(100, 300) * (PlayerPrefs.GetInt("LevelSelected", 0) + 1);
+        PlayerPrefs.SetInt("coins", PlayerPrefs.GetInt("coins") + reward);
+        Cashtext[0].text = reward.ToString();
+        Cashtext[1].text = PlayerPrefs.GetInt("coins").ToString();
 
         // A level is unlocked only when the furthest unlocked level is completed; replaying an
         // earlier level unlocks nothing.
