@@ -639,10 +639,10 @@ public class LevelManager1 : MonoBehaviour {
 			GameController._instance.Skipbtn.SetActive(false);
 			// FindGameObjectWithTag only finds active objects, so a start camera that is already
 			// hidden returns null and is skipped.
-			GameObject cama = GameObject.FindGameObjectWithTag("Startcamera");
-			if (cama != null)
+			GameObject startCamera = GameObject.FindGameObjectWithTag("Startcamera");
+			if (startCamera != null)
 			{
-				cama.SetActive(false);
+				startCamera.SetActive(false);
 			}
 			
 			print("calteza 1");
