@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Gizmopathscript : MonoBehaviour
 {
-    private Transform theArray;
+    private Transform pathRoot;
     public Color raycolor = Color.blue;
     public List<Transform> path_objs = new List<Transform>();
     /// <summary>
@@ -17,9 +17,9 @@ public class Gizmopathscript : MonoBehaviour
 
         // The component on this object is returned first, so iteration runs over this object's
         // direct children in hierarchy order.
-        theArray = GetComponentInChildren<Transform>();
+        pathRoot = GetComponentInChildren<Transform>();
         path_objs.Clear();
-        foreach (Transform path_obj in theArray)
+        foreach (Transform path_obj in pathRoot)
         {
             if (path_obj != this.transform)
             {
